@@ -17,8 +17,8 @@ namespace procon_square_POC
                 headerRow += $"{i}\t";
             }
             stringBuilder.AppendLine(headerRow);
-            // The rule is six dashes per header character; a 4×4 grid has a 9-character header,
-            // giving 54 dashes.
+            // The rule is six dashes per header character; a 4×4 grid has a 10-character header,
+            // giving 60 dashes.
             stringBuilder.AppendLine(new string('-', headerRow.Length * 6));
 
             int size = source.Grid.GetLength(0);
