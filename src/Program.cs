@@ -78,13 +78,19 @@ namespace procon_square_POC
                     continue;
                 }
 
-                // After the D token only the two numbers are parsed, and there is no range check
+                // After the D token only the two numbers are parsed, then checked against the grid
                 // before Detect_Neighbour.
                 if(input.StartsWith('D') || input.StartsWith('d'))
                 {
                     if(!int.TryParse(inputs[1],out x) || !int.TryParse(inputs[2],out y))
                     {
                         Console.WriteLine("Invalid format");
+                        continue;
+                    }
+
+                    if(x < 0 || y < 0 || x >= solver.Grid.GetLength(0) || y >= solver.Grid.GetLength(1))
+                    {
+                        Console.WriteLine("Invalid input. The cell must lie inside the grid.");
                         continue;
                     }
 
@@ -120,8 +126,14 @@ namespace procon_square_POC
                 }
 
 
-                // No bounds check is done here, so a block extending past the grid throws
-                // IndexOutOfRangeException.
+                // The block is checked before Rotate, which would throw part-way through a block
+                // that extends past the grid.
+                if(x < 0 || y < 0 || size > solver.Grid.GetLength(0) - x || size > solver.Grid.GetLength(1) - y)
+                {
+                    Console.WriteLine("Invalid input. The block must lie inside the grid.");
+                    continue;
+                }
+
                 solver.Rotate(x,y,size);
 
                 Console.WriteLine(GetTable(solver));

@@ -66,11 +66,13 @@ namespace procon_square_POC.Tests
         public void Mistakes_PrintMessageAndPromptAgain()
         {
             string nl = Environment.NewLine;
-            string output = Run("0  0 2\nD a 1\n1 2 q\n");
+            string output = Run("0  0 2\nD a 1\n1 2 q\nD 4 0\n3 3 2\n");
 
             Assert.EndsWith(Prompt + "Invalid input. Please enter three values separated by spaces." + nl
                 + Prompt + "Invalid format" + nl
-                + Prompt + "Invalid input. Please enter three integers separated by spaces." + nl + Prompt, output);
+                + Prompt + "Invalid input. Please enter three integers separated by spaces." + nl
+                + Prompt + "Invalid input. The cell must lie inside the grid." + nl
+                + Prompt + "Invalid input. The block must lie inside the grid." + nl + Prompt, output);
         }
 
         [Fact]
