@@ -46,19 +46,18 @@ namespace procon_square_POC
         /// <param name="size">Size (N) of the square subgrid to rotate.</param>
         public void Rotate(int x, int y, int size)
         {
-            int length = size;
-            for (int i = 0; i < length / 2; i++)
+            for (int i = 0; i < size / 2; i++)
             {
-                for (int j = i; j < length - i - 1; j++)
+                for (int j = i; j < size - i - 1; j++)
                 {
                     int temp = Grid[x + i, y + j];
                     // Each cell takes the value from the position one quarter turn
                     // counter-clockwise, which gives a clockwise turn; with size 2 at 0,0, [0,0]
                     // takes [1,0].
-                    Grid[x + i, y + j] = Grid[x + length - j - 1, y + i];
-                    Grid[x + length - j - 1, y + i] = Grid[x + length - i - 1, y + length - j - 1];
-                    Grid[x + length - i - 1, y + length - j - 1] = Grid[x + j, y + length - i - 1];
-                    Grid[x + j, y + length - i - 1] = temp;
+                    Grid[x + i, y + j] = Grid[x + size - j - 1, y + i];
+                    Grid[x + size - j - 1, y + i] = Grid[x + size - i - 1, y + size - j - 1];
+                    Grid[x + size - i - 1, y + size - j - 1] = Grid[x + j, y + size - i - 1];
+                    Grid[x + j, y + size - i - 1] = temp;
                 }
             }
         }
